@@ -13,4 +13,10 @@ public class Define : MonoBehaviour {
 	public static float posToPixel;
 	public static float pixelToPos;
 	
+	// w and h are half the width and height that the camera sees, in world units.
+	void Awake () {
+		h = Camera.main.orthographicSize;
+		w = h * Screen.width / Screen.height;
+	}
+	
 }
