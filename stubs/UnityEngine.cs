@@ -140,6 +140,7 @@ namespace UnityEngine {
 		public void ReadPixels (Rect source, int destX, int destY) { }
 		public void Apply () { }
 		public byte[] EncodeToPNG () {
+			Debug.Log("EncodeToPNG " + width + " x " + height);
 			MemoryStream s = new MemoryStream();
 			new StbImageWriteSharp.ImageWriter().WritePng(pixels, width, height, StbImageWriteSharp.ColorComponents.RedGreenBlue, s);
 			return s.ToArray();
