@@ -13,7 +13,7 @@ public static class Program {
 			new GameObject("camera").AddComponent<Camera>().orthographicSize = 3;
 			Camera.main.gameObject.AddComponent<Define>();
 			Audio();
-			// Blank placeholders for the 12 obstacle kinds, kept out of the scene.
+			// Blank placeholders for the 12 obstacle kinds, inactive so that only their copies play.
 			GameObject[] blocks = new GameObject[12];
 			for (int i = 0; i < 12; i++) {
 				blocks[i] = new GameObject("block" + i);
