@@ -203,10 +203,11 @@ namespace UnityEngine {
 
 	// Keeps each value in a file of its key's name under Application.dataPath.
 	public static class PlayerPrefs {
-		public static float GetFloat (string key) => File.Exists(Application.dataPath + "/" + key) ? float.Parse(File.ReadAllText(Application.dataPath + "/" + key), CultureInfo.InvariantCulture) : 0;
+		static string PathOf (string key) => Application.dataPath + "/" + key;
+		public static float GetFloat (string key) => File.Exists(PathOf(key)) ? float.Parse(File.ReadAllText(PathOf(key)), CultureInfo.InvariantCulture) : 0;
 		public static void SetFloat (string key, float value) {
 			Directory.CreateDirectory(Application.dataPath);
-			File.WriteAllText(Application.dataPath + "/" + key, value.ToString(CultureInfo.InvariantCulture));
+			File.WriteAllText(PathOf(key), value.ToString(CultureInfo.InvariantCulture));
 		}
 	}
 	public static class Random {
