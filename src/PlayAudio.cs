@@ -22,9 +22,8 @@ public class PlayAudio : MonoBehaviour {
 	}
 	
 	void Update () {
-		// GetKey stays true on every frame the key is held, so SDK.Quit can be called more than
-		// once.
-		if (Input.GetKey (KeyCode.Escape)) {
+		// GetKeyDown is true only on the frame the key goes down, so a held key quits once.
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			SDK.Quit();
 		}
 	}

@@ -155,7 +155,7 @@ namespace UnityEngine {
 	public static class Input {
 		public static bool touch;
 		public static KeyCode? key;
-		public static bool GetKey (KeyCode k) => key == k;
+		public static bool GetKeyDown (KeyCode k) => key == k;
 		public static bool GetMouseButtonDown (int button) => button == 0 && touch;
 	}
 	public static class Screen {
