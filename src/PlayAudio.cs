@@ -81,7 +81,7 @@ public class PlayAudio : MonoBehaviour {
 	/// </summary>
 	IEnumerator play_effect (AudioClip a) {  
 
-		bool need_reat = true;
+		bool need_create = true;
 		float volume = 1f;
 		if(a.name.Contains("bg_music")){
 			volume = 0.3f;
@@ -89,7 +89,7 @@ public class PlayAudio : MonoBehaviour {
 		for(int i = 0;i<audio_list.Count;i++){
 			GameObject tmp_obj = (GameObject)audio_list[i];
 			if(tmp_obj.name == a.name){
-				need_reat = false;
+				need_create = false;
 				AudioSource cp = tmp_obj.GetComponent<AudioSource>();
 				cp.volume = volume;
 				cp.Stop();
@@ -97,7 +97,7 @@ public class PlayAudio : MonoBehaviour {
 				break;
 			}
 		}
-		if(need_reat){
+		if(need_create){
 			GameObject obj = new GameObject();
 			obj.name = a.name;
 			obj.transform.parent = transform;
