@@ -46,12 +46,10 @@ public class PlayAudio : MonoBehaviour {
 	/// Sources are keyed by clip name. Returns null if that clip has never been played.
 	/// </summary>
 	public AudioSource GetAudioSoure (AudioClip audio) {
-		AudioSource cp = null;
 		for(int i = 0;i<audio_list.Count;i++){
 			GameObject tmp_obj = (GameObject)audio_list[i];
 			if(tmp_obj.name.Equals(audio.name)){
-				cp = tmp_obj.GetComponent<AudioSource>();
-				return cp;
+				return tmp_obj.GetComponent<AudioSource>();
 			}
 		}
 		return null;
@@ -61,8 +59,7 @@ public class PlayAudio : MonoBehaviour {
 		for(int i = 0;i<audio_list.Count;i++){
 			GameObject tmp_obj = (GameObject)audio_list[i];
 			if(tmp_obj.name == a.name){
-				AudioSource cp = tmp_obj.GetComponent<AudioSource>();
-				cp.Stop();
+				tmp_obj.GetComponent<AudioSource>().Stop();
 				break;
 			}
 		}
@@ -70,8 +67,7 @@ public class PlayAudio : MonoBehaviour {
 	}
 	
 	public void backgroundMute () {
-		AudioSource cp = GetComponent<AudioSource>();
-		cp.mute = true;
+		GetComponent<AudioSource>().mute = true;
 	}
 	
 	/// <summary>
